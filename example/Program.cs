@@ -1,0 +1,31 @@
+using System;
+using System.Threading;
+using net.fendenor.analytics;
+using UnityEngine;
+
+Application.platform = args[0] == "android" ? RuntimePlatform.Android : RuntimePlatform.LinuxEditor;
+GameObject game = new GameObject("Game");
+PeakAnalytics analytics = game.AddComponent<PeakAnalytics>();
+ManualResetEvent received = new ManualResetEvent(false);
+analytics.OnLog += Console.WriteLine;
+analytics.OnAdvertisingIdReceived += adId => {
+	Console.WriteLine("Advertising id: " + adId);
+	received.Set();
+};
+analytics.StartSession(args[1], PeakAnalyticsMode.Test);
+analytics.SendEvent("level_up", 3, 250, "forest");
+analytics.SendDeviceInfo("phone");
+Console.WriteLine("User id: " + analytics.GetAnalyticsUserId());
+analytics.SetApplicationUserId(42);
+analytics.ResetApplicationUserId();
+analytics.SetOnline();
+analytics.SetOffline();
+analytics.ClearData();
+Console.WriteLine("Device ids: " + analytics.GetDeviceId() + ", " + analytics.GetSharedDeviceId());
+analytics.SetMarketType("2");
+analytics.RequestAdvertisingId();
+analytics.StopSession();
+received.WaitOne();
+game.SendMessage("OnApplicationPause", true);
+game.SendMessage("OnApplicationPause", false);
+game.SendMessage("OnApplicationQuit");
