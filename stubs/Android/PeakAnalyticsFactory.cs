@@ -63,8 +63,7 @@ namespace net.fendenor.analytics {
 
 		public void getAdvertisingIdAsync(string marketType) {
 			Log("getAdvertisingIdAsync", marketType);
-			string id = deviceId + "-" + marketType;
-			new Thread(() => GameObject.Find(gameObjectName).SendMessage("NativeCallAdvertisingIdReceived", id)).Start();
+			new Thread(() => GameObject.Find(gameObjectName).SendMessage("NativeCallAdvertisingIdReceived", deviceId + "-" + marketType)).Start();
 		}
 
 		public string getDeviceId() {
