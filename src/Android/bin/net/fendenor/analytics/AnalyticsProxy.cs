@@ -23,7 +23,7 @@ namespace net.fendenor.analytics {
 
         public abstract void StopSession();
 
-        public abstract void SendEvent(string n, int? l = 0, int? v = 0, string st1 = null, string st2 = null, string st3 = null, string data = null);
+        public abstract void SendEvent(string n, int? l = null, int? v = null, string st1 = null, string st2 = null, string st3 = null, string data = null);
 
 		public abstract void SendDeviceInfo(string data = null);
 
